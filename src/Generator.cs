@@ -122,8 +122,8 @@ namespace LTE_Bitstream_Verification
             {
                 // Termination-character mode is switched on so that Read stops at the instrument's
                 // termination character. That same character is then stored for Write.
-                Compare.visa.SetAttribute(session, VI_ATTR.VI_ATTR_TERMCHAR_EN, 1);
-                Compare.visa.GetAttribute(session, VI_ATTR.VI_ATTR_TERMCHAR, out status);
+                Compare.visa.SetAttribute(session, visactrl.VI_ATTR_TERMCHAR_EN, 1);
+                Compare.visa.GetAttribute(session, visactrl.VI_ATTR_TERMCHAR, out status);
                 termChar = (char)status;
                 try
                 {

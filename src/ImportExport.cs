@@ -88,9 +88,8 @@ namespace LTE_Bitstream_Verification
                 //close subframe reader
                 sr.Close();
 
-                // The second codeword is written whenever at least one antenna is used. The loader
-                // expects it only when the precoding scheme is 0 and there are at least two
-                // layers, so the two conditions must match for a file to read back correctly.
+                // The second codeword is written whenever at least one antenna is used; the loader
+                // reads it back under the same condition.
                 if (s.MimoUsedAntennas >= 1)
                 {
                     if (sim)
@@ -257,7 +256,7 @@ namespace LTE_Bitstream_Verification
                     sw.Close();
 
                     //load 2nd Subframe for MIMO?
-                    if (ant >= 1 && pcs == 0 && no_layers >= 2)
+                    if (ant >= 1)
                     {
                         ml = int.Parse(sr.ReadLine());//ml
                         size2 = int.Parse(sr.ReadLine());

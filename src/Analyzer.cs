@@ -49,9 +49,8 @@ namespace LTE_Bitstream_Verification
             uint retCount;
             if (session == 0) throw new IOException("Not connected");
             retStr = "";
-            // A false return from the wrapper is the success path here, as with Open below. The
-            // buffer is cut to the retCount characters actually received.
-            if (!Compare.visa.Read(session, out retStr, 0, out retCount))
+            // The buffer is cut to the retCount characters actually received.
+            if (Compare.visa.Read(session, out retStr, 0, out retCount))
             {
                 retStr = retStr.Substring(0, (int)retCount);
                 return retStr;  
@@ -92,7 +91,7 @@ namespace LTE_Bitstream_Verification
             }
             if (Compare.defaultRM == 0) Compare.visa.OpenDefaultRM(out Compare.defaultRM);
             if (ConnectionString == "") return false;
-            if (!Compare.visa.Open(Compare.defaultRM, ConnectionString, 1000, out session)) {
+            if (Compare.visa.Open(Compare.defaultRM, ConnectionString, 1000, out session)) {
                 // Enable termination character
                 Compare.visa.SetAttribute(session, 0x3FFF0038, 1);
                 // Read termination character

@@ -21,6 +21,8 @@ namespace LTE_Bitstream_Verification.Tests
         {
             Compare comp = new Compare();
             comp.DemoSmuSet = true;
+            Generator generator = Compare.generator1 = new Generator(comp.simTimeout);
+            Analyzer analyzer = Compare.analyzer = new Analyzer(comp.measTimeout);
 
             using (SettingsForm sf = new SettingsForm(comp))
             {
@@ -47,8 +49,8 @@ namespace LTE_Bitstream_Verification.Tests
             Assert.Equal(2, comp.genMimoNumberOfAntennas);
             Assert.Equal(2, comp.genMimoSecondCodewordModulation);
             Assert.False(comp.DemoSmuSet);
-            Assert.NotNull(Compare.generator1);
-            Assert.NotNull(Compare.analyzer);
+            Assert.NotSame(generator, Compare.generator1);
+            Assert.NotSame(analyzer, Compare.analyzer);
         }
     }
 }

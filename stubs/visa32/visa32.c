@@ -5,11 +5,13 @@
  * Built by stubs/bench into libvisa32.so; Mono loads it for "visa32.dll" through
  * LD_LIBRARY_PATH.
  */
+#include <errno.h>
 #include <netdb.h>
 #include <poll.h>
 #include <string.h>
 #include <strings.h>
 #include <sys/socket.h>
+#include <time.h>
 #include <unistd.h>
 
 typedef unsigned int ViUInt32;
@@ -52,6 +54,13 @@ static struct object *lookup(ViUInt32 vi)
     if (vi == 0 || vi > MAX_OBJECTS || !objects[vi - 1].used)
         return NULL;
     return &objects[vi - 1];
+}
+
+static long long now_ms(void)
+{
+    struct timespec ts;
+    clock_gettime(CLOCK_MONOTONIC, &ts);
+    return ts.tv_sec * 1000LL + ts.tv_nsec / 1000000;
 }
 
 static ViUInt32 allocate(void)
@@ -180,6 +189,8 @@ ViStatus viWrite(ViUInt32 vi, const char *buffer, ViUInt32 count, ViUInt32 *retC
         return VI_ERROR_INV_OBJECT;
     while (sent < count) {
         n = send(o->fd, buffer + sent, count - sent, MSG_NOSIGNAL);
+        if (n < 0 && errno == EINTR)
+            continue;
         if (n <= 0)
             return VI_ERROR_IO;
         sent += n;
@@ -191,7 +202,8 @@ ViStatus viWrite(ViUInt32 vi, const char *buffer, ViUInt32 count, ViUInt32 *retC
 /*
  * Reads at most count bytes: up to and including the termination character while
  * VI_ATTR_TERMCHAR_EN is on, else until count. A NUL follows the bytes read, since Mono hands
- * the buffer back to a StringBuilder as a C string.
+ * the buffer back to a StringBuilder as a C string. Mono's signals interrupt poll and recv
+ * (EINTR): they are resumed within the timeout.
  */
 ViStatus viRead(ViUInt32 vi, char *buffer, ViUInt32 count, ViUInt32 *retCount)
 {
@@ -199,20 +211,28 @@ ViStatus viRead(ViUInt32 vi, char *buffer, ViUInt32 count, ViUInt32 *retCount)
     struct pollfd pfd;
     ViUInt32 n = 0;
     ssize_t got;
+    long long deadline;
+    int ready;
     char c;
     *retCount = 0;
     if (!o || o->fd < 0)
         return VI_ERROR_INV_OBJECT;
+    deadline = now_ms() + o->timeout;
     while (n < count) {
         if (o->start == o->end) {
             pfd.fd = o->fd;
             pfd.events = POLLIN;
-            if (poll(&pfd, 1, (int)o->timeout) <= 0) {
+            ready = poll(&pfd, 1, (int)(deadline > now_ms() ? deadline - now_ms() : 0));
+            if (ready < 0 && errno == EINTR)
+                continue;
+            if (ready <= 0) {
                 buffer[n] = 0;
                 *retCount = n;
                 return VI_ERROR_TMO;
             }
             got = recv(o->fd, o->buf, sizeof(o->buf), 0);
+            if (got < 0 && errno == EINTR)
+                continue;
             if (got <= 0) {
                 buffer[n] = 0;
                 *retCount = n;

@@ -5,6 +5,19 @@ namespace LTE_Bitstream_Verification.Tests
 {
     public class SettingsFormTests : Workspace
     {
+        /// <summary>
+        /// Opens the dialog on comp, changes values and presses the button.
+        /// </summary>
+        static void ChangeAndPress(Compare comp, string button)
+        {
+            using (SettingsForm sf = new SettingsForm(comp))
+            {
+                sf.Show();
+                Change(sf);
+                Find<Button>(sf, button).PerformClick();
+            }
+        }
+
         static void Change(SettingsForm sf)
         {
             Find<TextBox>(sf, "measConnectionTextBox").Text = "TCPIP0::127.0.0.1::5026::SOCKET";
@@ -24,23 +37,13 @@ namespace LTE_Bitstream_Verification.Tests
             Generator generator = Compare.generator1 = new Generator(comp.simTimeout);
             Analyzer analyzer = Compare.analyzer = new Analyzer(comp.measTimeout);
 
-            using (SettingsForm sf = new SettingsForm(comp))
-            {
-                sf.Show();
-                Change(sf);
-                Find<Button>(sf, "cancelButton").PerformClick();
-            }
+            ChangeAndPress(comp, "cancelButton");
             Assert.Equal("", comp.measVisaConnectionString);
             Assert.Equal(1000, comp.genFrequency);
             Assert.True(comp.genScrambling);
             Assert.True(comp.DemoSmuSet);
 
-            using (SettingsForm sf = new SettingsForm(comp))
-            {
-                sf.Show();
-                Change(sf);
-                Find<Button>(sf, "okButton").PerformClick();
-            }
+            ChangeAndPress(comp, "okButton");
             Assert.Equal("TCPIP0::127.0.0.1::5026::SOCKET", comp.measVisaConnectionString);
             Assert.Equal(5, comp.simTimeout);
             Assert.Equal(2140, comp.genFrequency);

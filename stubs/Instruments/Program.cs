@@ -34,6 +34,14 @@ namespace Instruments
         /// </summary>
         protected abstract string Command(string header, string value);
 
+        protected static string RandomBits(Random random, int count)
+        {
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < count; i++)
+                sb.Append(random.Next(2) == 0 ? '0' : '1');
+            return sb.ToString();
+        }
+
         public string Handle(string command)
         {
             int space = command.IndexOf(' ');
@@ -166,11 +174,7 @@ namespace Instruments
             for (int cw = 0; cw < codewords; cw++)
             {
                 string modulation = codewords == 2 ? Setting(sub + "ALLOC1:CW" + (cw + 1) + ":MODULATION", "QPSK") : Setting(sub + "ALLOC1:MODULATION", "QPSK");
-                Random random = new Random(Seed(cw));
-                StringBuilder sb = new StringBuilder();
-                for (int i = bits * BitsPerSymbol(modulation); i > 0; i--)
-                    sb.Append(random.Next(2) == 0 ? '0' : '1');
-                logged.Add(sb.ToString());
+                logged.Add(RandomBits(new Random(Seed(cw)), bits * BitsPerSymbol(modulation)));
             }
 
             if (Setting("BB:EUTRA:LOGGEN:STATE", "OFF") != "ON")
@@ -240,11 +244,8 @@ namespace Instruments
         {
             if (header != "TRACE:DATA?")
                 return null;
-            StringBuilder other = new StringBuilder();
-            for (int i = 0; i < 24; i++)
-                other.Append(random.Next(2) == 0 ? '0' : '1');
             List<string> blocks = new List<string>();
-            blocks.Add(Block(0, 1, other.ToString()));
+            blocks.Add(Block(0, 1, RandomBits(random, 24)));
             if (smx.SignalOn)
                 for (int cw = 0; cw < smx.Signal.Count; cw++)
                     blocks.Add(Block(smx.SignalSubframe, cw + 1, smx.Signal[cw]));

@@ -97,6 +97,11 @@ namespace LTE_Bitstream_Verification
                     else
                     { s = comp.MeasDataCW2; }
 
+                    // A side without its second codeword, as after an import that failed part
+                    // way, cannot be written in full.
+                    if (s == null)
+                    { sw.Close(); return false; }
+
                     //Modulation
                     sw.WriteLine(s.Modulation);
 
@@ -145,16 +150,16 @@ namespace LTE_Bitstream_Verification
             try
             {
                 StreamReader sr = new StreamReader(filename);
+                StreamWriter sw = null;
 
                 try
                 {
                     string temp;
-                    StreamWriter sw;
 
                     //file header check
                     string firstLine = sr.ReadLine();
-                    // ReadLine returns null for an empty file, so the Equals call throws
-                    // NullReferenceException; neither catch block handles that.
+                    // ReadLine returns null for an empty file; the catch below takes that as a
+                    // wrong format.
                     if (!firstLine.Equals(fileHeader + fileHeader_Version))
                     {
                         //older version?
@@ -242,7 +247,7 @@ namespace LTE_Bitstream_Verification
 
                     temp = sr.ReadLine();
                     // The bit block ends at the first empty line. If that line is missing,
-                    // ReadLine returns null at end of file and Equals throws.
+                    // ReadLine returns null at end of file and the catch below returns -2.
                     while (!temp.Equals(""))
                     {
                         // size adds up the characters of every line; the CW2 bits below are added
@@ -286,9 +291,13 @@ namespace LTE_Bitstream_Verification
                         else
                         { comp.MeasDataCW2 = null; }
                     }
+
+                    sr.Close();
                 }
-                catch (FormatException)
-                { sr.Close(); return -2; }
+                // A file that ends early gives null lines, on which int.Parse throws
+                // ArgumentNullException and the string calls NullReferenceException.
+                catch (Exception e) when (e is FormatException || e is ArgumentNullException || e is NullReferenceException)
+                { if (sw != null) sw.Close(); sr.Close(); return -2; }
             }
             catch (IOException)
             { return -1; }

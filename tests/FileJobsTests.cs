@@ -63,10 +63,13 @@ namespace LTE_Bitstream_Verification.Tests
             File.WriteAllText(older, Header + "1.00\n0\n");
             string bad = Path.Combine(dir, "bad.lbc");
             File.WriteAllText(bad, Header + "1.01\n0\nQPSK\n");
+            string empty = Path.Combine(dir, "empty.lbc");
+            File.WriteAllText(empty, "");
 
             Assert.Equal(-3, WorkingForm.Execute(comp, older, true));
             Assert.Equal(-1, WorkingForm.Execute(comp, Path.Combine(dir, "none.lbc"), true));
             Assert.Equal(-2, WorkingForm.Execute(comp, bad, true));
+            Assert.Equal(-2, WorkingForm.Execute(comp, empty, true));
         }
 
         [Fact]
@@ -90,6 +93,15 @@ namespace LTE_Bitstream_Verification.Tests
             Assert.Equal(cw2, File.ReadAllText(loaded.MeasDataCW2.File));
             Assert.True(comp.SimData.sameSettings(loaded.MeasData));
             Assert.True(comp.SimDataCW2.sameSettings(loaded.MeasDataCW2));
+            // The loaded file is free again, so it can be saved over.
+            Assert.True(ImportExport.saveToFile(file, loaded, false));
+
+            // An import that fails in the second codeword leaves that side without one to save.
+            string text = File.ReadAllText(file), broken = Path.Combine(dir, "broken.lbc");
+            File.WriteAllText(broken, text.Substring(0, text.IndexOf("\n\n") + 2) + "x\n");
+            Compare failed = new Compare();
+            Assert.Equal(-2, ImportExport.loadFromFile(broken, failed, true));
+            Assert.False(ImportExport.saveToFile(Path.Combine(dir, "out.lbc"), failed, true));
         }
 
         [Fact]

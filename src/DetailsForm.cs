@@ -43,13 +43,15 @@ namespace LTE_Bitstream_Verification
             // Setting SelectedIndex in code raises SelectedIndexChanged, so this line already
             // repaints, with both line lists still empty.
             frontComboBox.SelectedIndex = 0;
+
+            // Fill comboBox with correct settings; a read error below hides and disables them
+            // again.
+            linesPictureBox.Visible = true;
+            frontComboBox.Enabled = true;
+
             // This raises codewordComboBox_SelectedIndexChanged, which loads both bitstream files
             // for antenna 1. Data is therefore read here, even while the selector stays hidden.
             antennaComboBox.SelectedIndex = 0;
-
-            // Fill comboBox with correct settings
-            linesPictureBox.Visible = true;
-            frontComboBox.Enabled = true;
 
             // The antenna selector is shown unless both sides report fewer than one used MIMO
             // antenna.

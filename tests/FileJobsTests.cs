@@ -173,6 +173,15 @@ namespace LTE_Bitstream_Verification.Tests
                 Assert.True(lines.Visible);
                 Assert.Equal(53 + 4 * 20 + 8, lines.Image.Height);
             }
+
+            // A bitstream that can't be read leaves the view hidden and the selector disabled.
+            File.Delete(comp.SimData.File);
+            using (DetailsForm details = new DetailsForm(comp))
+            {
+                details.Show();
+                Assert.False(Find<PictureBox>(details, "linesPictureBox").Visible);
+                Assert.False(Find<ComboBox>(details, "frontComboBox").Enabled);
+            }
         }
     }
 }

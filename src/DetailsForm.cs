@@ -85,8 +85,10 @@ namespace LTE_Bitstream_Verification
                 backA = measLines;
             }
 
-            // Create a bitmap image
+            // Create a bitmap image; the one it replaces is released
+            Image previous = linesPictureBox.Image;
             linesPictureBox.Image = new Bitmap(500 + 50, 53 + Math.Max(frontA.Count, backA.Count) * 20 + 8);
+            if (previous != null) previous.Dispose();
             // The picture box is resized to the bitmap so the scrolling panel can scroll over the
             // whole image.
             linesPictureBox.Size = linesPictureBox.Image.Size;
@@ -177,6 +179,8 @@ namespace LTE_Bitstream_Verification
                     }
                 }
             }
+            g.Dispose();
+            courier.Dispose();
         }
 
         /// <summary>

@@ -498,12 +498,13 @@ namespace LTE_Bitstream_Verification
                 data = data.Remove(0, headerLength + 2);
                 // One character of the declared payload is consumed per iteration. Any reply chunk
                 // that runs out is refilled with a further Read, and characters other than '0' and
-                // '1' are skipped without being counted.
+                // '1' are skipped without being counted; the ordinal test keeps a zero byte, which
+                // a culture comparison ignores, from passing for the bit after it.
                 for (byteCount = 0; byteCount < currentLength; byteCount++)
                 {
                     if (data.Equals(""))
                         data = Read();
-                    if (data.StartsWith("0") || data.StartsWith("1"))
+                    if (data.StartsWith("0", StringComparison.Ordinal) || data.StartsWith("1", StringComparison.Ordinal))
                     {
                         fs.Write(data.Substring(0, 1));
                         nb = nb + 1;
@@ -576,7 +577,7 @@ namespace LTE_Bitstream_Verification
                     {
                         if (data.Equals(""))
                             data = Read();
-                        if (data.StartsWith("0") || data.StartsWith("1"))
+                        if (data.StartsWith("0", StringComparison.Ordinal) || data.StartsWith("1", StringComparison.Ordinal))
                         {
                             fs.Write(data.Substring(0, 1));
                             nb = nb + 1;

@@ -37,7 +37,7 @@ public class visactrl
 	private static extern int viClose(uint session );
 
 	[DllImport(visaDll, EntryPoint = "viRead",CharSet = CharSet.Ansi, SetLastError = true)]
-	private static extern int viRead(uint session, StringBuilder buffer, uint count, out uint retCount );
+	private static extern int viRead(uint session, [Out] byte[] buffer, uint count, out uint retCount );
 
 	[DllImport(visaDll, EntryPoint = "viWrite",CharSet = CharSet.Ansi, SetLastError = true)]
 	private static extern int viWrite(uint session, string buffer, uint count, out uint retCount);
@@ -159,11 +159,11 @@ public class visactrl
 	public bool Read(uint session, out string buffer, uint count, out uint retCount)
 	{
 		int retval;
-        // A count of 0 means "use the 2048-byte default"; the StringBuilder capacity is taken from
-        // count so the native call never writes past the buffer it was told about.
+        // A count of 0 means "use the 2048-byte default"; the buffer size is taken from count so
+        // the native call never writes past the buffer it was told about.
         if (count == 0)
         { count = 2048; }
-		StringBuilder str = new StringBuilder((int)count);
+		byte[] str = new byte[count];
 		retval = viRead(session, str, count, out retCount);
 		// Negative VISA status codes are errors; positive ones such as VI_SUCCESS_TERM_CHAR or
 		// VI_SUCCESS_MAX_CNT still mean data was read, so only the sign is tested.
@@ -176,9 +176,9 @@ public class visactrl
 		}
 		else
 		{
-			// Only the first retCount characters are valid; asking for 2048 and getting 12 back
-			// yields a 12-character string.
-			buffer = str.ToString(0,((int)retCount));
+			// Only the first retCount bytes are valid; asking for 2048 and getting 12 back
+			// yields a 12-character string, one character a byte, zero bytes included.
+			buffer = Encoding.GetEncoding(28591).GetString(str, 0, (int)retCount);
 			return true;
 		}
 	}

@@ -201,9 +201,8 @@ ViStatus viWrite(ViUInt32 vi, const char *buffer, ViUInt32 count, ViUInt32 *retC
 
 /*
  * Reads at most count bytes: up to and including the termination character while
- * VI_ATTR_TERMCHAR_EN is on, else until count. A NUL follows the bytes read, since Mono hands
- * the buffer back to a StringBuilder as a C string. Mono's signals interrupt poll and recv
- * (EINTR): they are resumed within the timeout.
+ * VI_ATTR_TERMCHAR_EN is on, else until count; like VISA, it adds no NUL after them. Mono's
+ * signals interrupt poll and recv (EINTR): they are resumed within the timeout.
  */
 ViStatus viRead(ViUInt32 vi, char *buffer, ViUInt32 count, ViUInt32 *retCount)
 {
@@ -226,7 +225,6 @@ ViStatus viRead(ViUInt32 vi, char *buffer, ViUInt32 count, ViUInt32 *retCount)
             if (ready < 0 && errno == EINTR)
                 continue;
             if (ready <= 0) {
-                buffer[n] = 0;
                 *retCount = n;
                 return VI_ERROR_TMO;
             }
@@ -234,7 +232,6 @@ ViStatus viRead(ViUInt32 vi, char *buffer, ViUInt32 count, ViUInt32 *retCount)
             if (got < 0 && errno == EINTR)
                 continue;
             if (got <= 0) {
-                buffer[n] = 0;
                 *retCount = n;
                 return VI_ERROR_CONN_LOST;
             }
@@ -244,12 +241,10 @@ ViStatus viRead(ViUInt32 vi, char *buffer, ViUInt32 count, ViUInt32 *retCount)
         c = o->buf[o->start++];
         buffer[n++] = c;
         if (o->termchar_en && (unsigned char)c == (o->termchar & 0xFF)) {
-            buffer[n] = 0;
             *retCount = n;
             return VI_SUCCESS_TERM_CHAR;
         }
     }
-    buffer[n] = 0;
     *retCount = n;
     return VI_SUCCESS_MAX_CNT;
 }

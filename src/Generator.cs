@@ -427,7 +427,7 @@ namespace LTE_Bitstream_Verification
             int nb = -1;
             String resp;
             String data;
-            StreamWriter fs;
+            StreamWriter fs = null;
             int headerLength, currentLength, byteCount;
             if (session == 0)
                 return -1;
@@ -489,7 +489,10 @@ namespace LTE_Bitstream_Verification
                 fs = new StreamWriter(Compare.path + "\\temp\\s0.dat", false, new UTF8Encoding());
                 data = Read();
                 if (!data.StartsWith("#"))
+                {
+                    fs.Close();
                     return -1;
+                }
                 // The reply is an IEEE 488.2 definite-length block, "#", then a digit n, then n
                 // digits of payload length, then the payload. For "#3128..." headerLength is 3,
                 // currentLength is 128, and 5 characters are removed.
@@ -569,7 +572,10 @@ namespace LTE_Bitstream_Verification
                     fs = new StreamWriter(Compare.path + "\\temp\\s1.dat", false, new UTF8Encoding());
                     data = Read();
                     if (!data.StartsWith("#"))
+                    {
+                        fs.Close();
                         return -1;
+                    }
                     headerLength = int.Parse(data.Substring(1, 1));
                     currentLength = int.Parse(data.Substring(2, headerLength));
                     data = data.Remove(0, headerLength + 2);
@@ -589,6 +595,8 @@ namespace LTE_Bitstream_Verification
             }
             catch (IOException)
             {
+                if (fs != null)
+                    fs.Close();
                 CloseSession();
                 return -1;
             }

@@ -1,4 +1,8 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace LTE_Bitstream_Verification.Tests
@@ -71,6 +75,47 @@ namespace LTE_Bitstream_Verification.Tests
 
             Assert.Equal(100 * 12 * 12 * 6, WorkingForm.Execute(comp));
             Assert.Equal(100 * 12 * 12 * 6, Temp("s0.dat").Length);
+        }
+
+        /// <summary>
+        /// An SMW of the test's own on a free port, for one session: answers *IDN? and each
+        /// MMEMory:DATA? with the next of the replies, byte for byte.
+        /// </summary>
+        static string Smw(params string[] replies)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                Encoding latin1 = Encoding.GetEncoding(28591);
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    StreamReader reader = new StreamReader(client.GetStream(), latin1);
+                    int next = 0;
+                    string line, reply;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        reply = line.StartsWith("*IDN?") ? "Test,SMW,0,1.0\n" : line.StartsWith("MMEMory:DATA?") ? replies[next++] : null;
+                        if (reply != null)
+                            client.GetStream().Write(latin1.GetBytes(reply), 0, reply.Length);
+                    }
+                }
+                listener.Stop();
+            }) { IsBackground = true }.Start();
+            return "TCPIP0::127.0.0.1::" + ((IPEndPoint)listener.LocalEndpoint).Port + "::SOCKET";
+        }
+
+        [Fact]
+        public void GeneratorFetchesAgainAfterAnErrorReplyAndReadsZeroBytes()
+        {
+            Generator generator = new Generator(1);
+            generator.ConnectionString = Smw("ERROR\n", "#15" + "01\0" + "10\n");
+            Assert.True(generator.OpenSession());
+
+            Assert.Equal(-1, generator.Fetch(false, false, true, true, true));
+            Assert.Equal(4, generator.Fetch(false, false, true, true, true));
+            Assert.Equal("0110", Temp("s0.dat"));
+            generator.CloseSession();
         }
 
         [Fact]

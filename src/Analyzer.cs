@@ -328,8 +328,8 @@ namespace LTE_Bitstream_Verification
         /// <param name="antenna">Antenna number, indexed from 1</param>
         /// <returns>true if successful</returns>
         public bool mimoSetupForAnotherMeasurement(int antenna) {            
-            // Antenna is 1-based, e.g. 2 gives "ANT2". Unlike the other commands, a failure here
-            // leaves the session open.
+            // Antenna is 1-based, e.g. 2 gives "ANT2". Like the other commands, a failure here
+            // closes the session.
             string ant = "ANT" + antenna;              
             try
             {
@@ -337,6 +337,7 @@ namespace LTE_Bitstream_Verification
             }
             catch (IOException)
             {
+                CloseSession();
                 return false;
             }            
             return true;

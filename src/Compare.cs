@@ -227,8 +227,8 @@ namespace LTE_Bitstream_Verification
             }
 
             
-            // A -1 from either fetch aborts before any file is read; the session is left open on
-            // this and every other early return.
+            // A -1 from either fetch aborts before any file is read; the analyzer has closed the
+            // session on this and every other early return.
             if (returnValue == -1 || returnValue2 == -1)
             {
                 return -1;

@@ -142,11 +142,12 @@ namespace LTE_Bitstream_Verification
                 }
                 catch (IOException)
                 {
+                    CloseSession();
                     return false;
                 }
+                // The reply names neither model: the session is closed again.
+                CloseSession();
             }
-            // The session can stay open even when false is returned here, for example when the
-            // reply names neither model.
             return false;
         }
 
@@ -393,8 +394,8 @@ namespace LTE_Bitstream_Verification
 
         /// <summary>
         /// Turning on the EUTRA baseband produces the log files. The wait for completion comes
-        /// before the IQ and RF outputs are enabled. Unlike the other methods, a failure here
-        /// leaves the session open.
+        /// before the IQ and RF outputs are enabled. Like the other methods, a failure here
+        /// closes the session.
         /// </summary>
         public bool StartEutraFileGeneration()
         {
@@ -411,6 +412,7 @@ namespace LTE_Bitstream_Verification
             }
             catch (IOException)
             {
+                CloseSession();
                 return false;
             }
             return true;

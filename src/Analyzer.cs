@@ -59,7 +59,7 @@ namespace LTE_Bitstream_Verification
         }
         
         private void WaitForOPC() {
-            int time; //timeout		
+            int time, esr; //timeout		
             if (session == 0) throw new IOException("Not connected");
             time = 0;
             while (time < waitTimeOut)
@@ -68,9 +68,9 @@ namespace LTE_Bitstream_Verification
                 try
                 {
                     Write("*OPC; *ESR?");
-                    // A reply starting with "1" counts as done. I/O errors while polling are
-                    // swallowed and cost one more second.
-                    if (Read().StartsWith("1")) return;
+                    // A reply with the operation complete bit (bit 0) set counts as done. I/O
+                    // errors while polling are swallowed and cost one more second.
+                    if (int.TryParse(Read(), out esr) && (esr & 1) == 1) return;
                 } catch (IOException) {}
                 time++;
             }

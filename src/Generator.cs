@@ -70,13 +70,13 @@ namespace LTE_Bitstream_Verification
         }
         /// <summary>
         /// Polls once a second with *OPC followed by *ESR?, and returns once the event status reply
-        /// starts with "1". This needs *ESE 1 to have been sent and the status cleared first, which
-        /// FeedSettings does. Read and write errors while the instrument is busy are swallowed and
-        /// count as one failed poll.
+        /// has its operation complete bit (bit 0) set. This needs *ESE 1 to have been sent and the
+        /// status cleared first, which FeedSettings does. Read and write errors while the instrument
+        /// is busy are swallowed and count as one failed poll.
         /// </summary>
         private void WaitForOPC()
         {
-            int i;
+            int i, esr;
             if (session == 0)
                 throw new IOException("Not connected");
             i = 0;
@@ -86,13 +86,13 @@ namespace LTE_Bitstream_Verification
                 try
                 {
                     Write("*OPC; *ESR?");
-                    if (Read().StartsWith("1"))
+                    if (int.TryParse(Read(), out esr) && (esr & 1) == 1)
                         return;
                 }
                 catch (IOException) { }
                 i++;
             }
-            // Reached only after waitTimeOut polls without a reply starting with "1".
+            // Reached only after waitTimeOut polls without the operation complete bit.
             throw new IOException("Timeout");
         }
         #endregion privates

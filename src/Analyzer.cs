@@ -383,7 +383,7 @@ namespace LTE_Bitstream_Verification
             string value;
             int Subframe, ChannelType, Codeword, BitsPerSubframe;
             bool end, store;
-            StreamWriter sw;
+            StreamWriter sw = null;
             if (session == 0) return -1;
             try
             {
@@ -471,9 +471,11 @@ namespace LTE_Bitstream_Verification
                 }
             }
             catch (IOException) {                
+                if (sw != null) sw.Close();
                 CloseSession();
                 return -1;
             } catch (FormatException) {                
+                if (sw != null) sw.Close();
                 CloseSession();
                 return -1;
             }

@@ -405,9 +405,9 @@ namespace LTE_Bitstream_Verification
                 return false;
             }
 
+            StreamReader simFile = null, measFile = null;
             try
             {
-                StreamReader simFile, measFile;
                 long difference;
                 long maxLength;
                 char[] simData = new char[32];
@@ -515,6 +515,8 @@ namespace LTE_Bitstream_Verification
             }
             catch (IOException ioe)
             {
+                if (simFile != null) simFile.Close();
+                if (measFile != null) measFile.Close();
                 return false;
             }
 

@@ -70,9 +70,10 @@ namespace LTE_Bitstream_Verification
                     // unchanged.
                     try
                     {
-                        // A value that does not parse throws FormatException. The rest of the
-                        // assignments for this line are then skipped, but each line matches at
-                        // most one key, so only that setting keeps its old value.
+                        // A value that does not parse throws FormatException, one too large for
+                        // an int OverflowException. The rest of the assignments for this line are
+                        // then skipped, but each line matches at most one key, so only that
+                        // setting keeps its old value.
                         comp.simSource = int.Parse(getIniValue(s, iniSimSource, comp.simSource+""));
                         comp.measSource = int.Parse(getIniValue(s, iniMeasSource, comp.measSource+""));
                         comp.simVisaConnectionString = getIniValue(s, iniSimConnectionString, comp.simVisaConnectionString);
@@ -108,6 +109,9 @@ namespace LTE_Bitstream_Verification
                         comp.measMultipleFSX = int.Parse(getIniValue(s, iniMeasMultipleFSX, comp.measMultipleFSX + ""));
                     }
                     catch (FormatException)
+                    {
+                    }
+                    catch (OverflowException)
                     {
                     }
                 }

@@ -248,6 +248,7 @@ namespace LTE_Bitstream_Verification
         {
             SettingsForm sf = new SettingsForm(comp);
             sf.ShowDialog();
+            sf.Dispose();
             // The handlers are called by hand because closing the settings dialog does not change
             // the selected index, yet a changed VISA connection string must re-enable or disable
             // the start buttons.

@@ -58,7 +58,7 @@ namespace LTE_Bitstream_Verification
                 sw.WriteLine(s.MimoPrecodingScheme);
                 sw.WriteLine(s.MimoNumberOfLayers);
                 sw.WriteLine(s.MimoCodebookIndex);
-                if (s.MimoCCD)
+                if (s.MimoCDD)
                     sw.WriteLine("1");
                 else
                     sw.WriteLine("0");
@@ -217,7 +217,7 @@ namespace LTE_Bitstream_Verification
                     }
 
                     int td, ml, nrb, tbs, rvi, irsbs, crs, ueid, ant, pcs, no_layers, cbi,size2;
-                    bool scrambling, ccd;
+                    bool scrambling, cdd;
                     //subframe info
                     td = int.Parse(sr.ReadLine());
                     ml = int.Parse(sr.ReadLine());
@@ -233,16 +233,16 @@ namespace LTE_Bitstream_Verification
                     pcs = int.Parse(sr.ReadLine());
                     no_layers = int.Parse(sr.ReadLine());
                     cbi = int.Parse(sr.ReadLine());
-                    ccd = sr.ReadLine().StartsWith("1");
+                    cdd = sr.ReadLine().StartsWith("1");
 
                     //Größe des Subframes
                     size2 = int.Parse(sr.ReadLine());
 
                     //load subframe
                     if (sim)
-                    { temp = Compare.path + "\\temp\\s0.dat"; comp.SimData = new Subframe(temp, td, ml, nrb, tbs, rvi, irsbs, crs, scrambling, ueid, ant, pcs, no_layers, cbi, ccd, size2); }
+                    { temp = Compare.path + "\\temp\\s0.dat"; comp.SimData = new Subframe(temp, td, ml, nrb, tbs, rvi, irsbs, crs, scrambling, ueid, ant, pcs, no_layers, cbi, cdd, size2); }
                     else
-                    { temp = Compare.path + "\\temp\\m0.dat"; comp.MeasData = new Subframe(temp, td, ml, nrb, tbs, rvi, irsbs, crs, scrambling, ueid, ant, pcs, no_layers, cbi, ccd, size2); }
+                    { temp = Compare.path + "\\temp\\m0.dat"; comp.MeasData = new Subframe(temp, td, ml, nrb, tbs, rvi, irsbs, crs, scrambling, ueid, ant, pcs, no_layers, cbi, cdd, size2); }
                     sw = new StreamWriter(temp, false, new UTF8Encoding());
 
                     temp = sr.ReadLine();
@@ -268,9 +268,9 @@ namespace LTE_Bitstream_Verification
 
                         //load subframe
                         if (sim)
-                        { temp = Compare.path + "\\temp\\s1.dat"; comp.SimDataCW2 = new Subframe(temp, td, ml, nrb, tbs, rvi, irsbs, crs, scrambling, ueid, ant, pcs, no_layers, cbi, ccd, size2); }
+                        { temp = Compare.path + "\\temp\\s1.dat"; comp.SimDataCW2 = new Subframe(temp, td, ml, nrb, tbs, rvi, irsbs, crs, scrambling, ueid, ant, pcs, no_layers, cbi, cdd, size2); }
                         else
-                        { temp = Compare.path + "\\temp\\m1.dat"; comp.MeasDataCW2 = new Subframe(temp, td, ml, nrb, tbs, rvi, irsbs, crs, scrambling, ueid, ant, pcs, no_layers, cbi, ccd, size2); }
+                        { temp = Compare.path + "\\temp\\m1.dat"; comp.MeasDataCW2 = new Subframe(temp, td, ml, nrb, tbs, rvi, irsbs, crs, scrambling, ueid, ant, pcs, no_layers, cbi, cdd, size2); }
                         sw = new StreamWriter(temp, false, new UTF8Encoding());
 
                         temp = sr.ReadLine();

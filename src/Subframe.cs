@@ -24,7 +24,7 @@ namespace LTE_Bitstream_Verification
         private int mimoPrecodingScheme = 0;
         private int mimoNumberOfLayers = 2;
         private int mimoCodebookIndex = 0;
-        private bool mimoCCD = false;
+        private bool mimoCDD = false;
         private long size = 0;
 
 
@@ -104,9 +104,9 @@ namespace LTE_Bitstream_Verification
             get { return mimoCodebookIndex; }
         }
 
-        public bool MimoCCD
+        public bool MimoCDD
         {
-            get { return mimoCCD; }
+            get { return mimoCDD; }
         }
 
         public long Size
@@ -152,7 +152,7 @@ namespace LTE_Bitstream_Verification
             mimoPrecodingScheme = comp.genMimoPrecodingScheme;
             mimoNumberOfLayers = comp.genMimoNumberOfLayers;
             mimoCodebookIndex = comp.genMimoCodebookIndex;
-            mimoCCD = comp.genMimoCDD;
+            mimoCDD = comp.genMimoCDD;
             size = (new FileInfo(filename)).Length;
             unknownSettings = false;
         }
@@ -172,7 +172,7 @@ namespace LTE_Bitstream_Verification
             mimoPrecodingScheme = mps;
             mimoNumberOfLayers = mnl;
             mimoCodebookIndex = mci;
-            mimoCCD = mcd;
+            mimoCDD = mcd;
             this.size = size;
             unknownSettings = false;
         }
@@ -215,7 +215,7 @@ namespace LTE_Bitstream_Verification
                 return val;
             val = val && MimoNumberOfLayers == other.MimoNumberOfLayers;
             val = val && MimoCodebookIndex == other.MimoCodebookIndex;
-            val = val && MimoCCD == other.MimoCCD;
+            val = val && MimoCDD == other.MimoCDD;
             return val;
         }
     }

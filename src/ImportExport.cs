@@ -5,7 +5,7 @@ using System.Text;
 namespace LTE_Bitstream_Verification
 {
     /// <summary>
-    /// Données importieren und exportieren. Verwendetes Dateiformat (.bsv)
+    /// Données importieren und exportieren. Verwendetes Dateiformat (.lbc)
     /// </summary>
     public class ImportExport
     {
@@ -17,7 +17,7 @@ namespace LTE_Bitstream_Verification
         private const string fileHeader_Version = "1.01";
 
         /// <summary>
-        /// Speichert ein Subframe in eine .bsv Datei. (Bits werden als Text gespeichert. Dadurch wird es etwas größer, lässt sich aber leichter einlesen.)
+        /// Speichert ein Subframe in eine .lbc Datei. (Bits werden als Text gespeichert. Dadurch wird es etwas größer, lässt sich aber leichter einlesen.)
         /// </summary>
         /// <param name="filename">Datei</param>
         /// <param name="comp">Subframes (SimData, MeasData)</param>
@@ -136,7 +136,7 @@ namespace LTE_Bitstream_Verification
         }
 
         /// <summary>
-        /// Lädt einen Subframe aus einer .bsv Datei (mit Bits als Text).
+        /// Lädt einen Subframe aus einer .lbc Datei (mit Bits als Text).
         /// </summary>
         /// <param name="filename">Datei</param>
         /// <param name="comp">Zum hinzufügen des Subframe</param>

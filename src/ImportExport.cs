@@ -5,7 +5,7 @@ using System.Text;
 namespace LTE_Bitstream_Verification
 {
     /// <summary>
-    /// Données importieren und exportieren. Verwendetes Dateiformat (.lbc)
+    /// Daten importieren und exportieren. Verwendetes Dateiformat (.lbc)
     /// </summary>
     public class ImportExport
     {

@@ -36,7 +36,7 @@ namespace LTE_Bitstream_Verification
             this.simTypeComboBox = new System.Windows.Forms.ComboBox();
             this.MeasGroupBox = new System.Windows.Forms.GroupBox();
             this.measSaveButton = new System.Windows.Forms.Button();
-            this.debugCheckBox = new System.Windows.Forms.CheckBox();
+            this.demoCheckBox = new System.Windows.Forms.CheckBox();
             this.measStatusLabel = new System.Windows.Forms.Label();
             this.measStartButton = new System.Windows.Forms.Button();
             this.measTypeComboBox = new System.Windows.Forms.ComboBox();
@@ -119,7 +119,7 @@ namespace LTE_Bitstream_Verification
             // MeasGroupBox
             // 
             this.MeasGroupBox.Controls.Add(this.measSaveButton);
-            this.MeasGroupBox.Controls.Add(this.debugCheckBox);
+            this.MeasGroupBox.Controls.Add(this.demoCheckBox);
             this.MeasGroupBox.Controls.Add(this.measStatusLabel);
             this.MeasGroupBox.Controls.Add(this.measStartButton);
             this.MeasGroupBox.Controls.Add(this.measTypeComboBox);
@@ -141,18 +141,18 @@ namespace LTE_Bitstream_Verification
             this.measSaveButton.Visible = false;
             this.measSaveButton.Click += new System.EventHandler(this.measSaveButton_Click);
             // 
-            // debugCheckBox
+            // demoCheckBox
             // 
-            this.debugCheckBox.AutoSize = true;
-            this.debugCheckBox.Checked = true;
-            this.debugCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.debugCheckBox.Location = new System.Drawing.Point(210, 55);
-            this.debugCheckBox.Name = "debugCheckBox";
-            this.debugCheckBox.Size = new System.Drawing.Size(100, 17);
-            this.debugCheckBox.TabIndex = 2;
-            this.debugCheckBox.Text = "Demo with SMx";
-            this.debugCheckBox.UseVisualStyleBackColor = true;
-            this.debugCheckBox.CheckedChanged += new System.EventHandler(this.debugCheckBox_CheckedChanged);
+            this.demoCheckBox.AutoSize = true;
+            this.demoCheckBox.Checked = true;
+            this.demoCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.demoCheckBox.Location = new System.Drawing.Point(210, 55);
+            this.demoCheckBox.Name = "demoCheckBox";
+            this.demoCheckBox.Size = new System.Drawing.Size(100, 17);
+            this.demoCheckBox.TabIndex = 2;
+            this.demoCheckBox.Text = "Demo with SMx";
+            this.demoCheckBox.UseVisualStyleBackColor = true;
+            this.demoCheckBox.CheckedChanged += new System.EventHandler(this.demoCheckBox_CheckedChanged);
             // 
             // measStatusLabel
             // 
@@ -349,7 +349,7 @@ namespace LTE_Bitstream_Verification
         private System.Windows.Forms.ComboBox measTypeComboBox;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Button settingsButton;
-        private System.Windows.Forms.CheckBox debugCheckBox;
+        private System.Windows.Forms.CheckBox demoCheckBox;
         private System.Windows.Forms.Button simSaveButton;
         private System.Windows.Forms.Button measSaveButton;
         private System.Windows.Forms.SaveFileDialog saveFileDialog;

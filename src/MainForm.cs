@@ -63,10 +63,10 @@ namespace LTE_Bitstream_Verification
             }
 
 
-            // Assigning Checked raises debugCheckBox_CheckedChanged, which saves the settings
+            // Assigning Checked raises demoCheckBox_CheckedChanged, which saves the settings
             // again; it runs last so the stored simSource and measSource are already the loaded
             // ones.
-            debugCheckBox.Checked = comp.demoCheckboxChecked;
+            demoCheckBox.Checked = comp.demoCheckboxChecked;
 
         }
 
@@ -190,7 +190,7 @@ namespace LTE_Bitstream_Verification
                 measStatusLabel.Text = "Measuring...";
                 // The checkbox value is passed so the measurement can run in demo mode against the
                 // signal generator.
-                result = WorkingForm.Execute(comp, debugCheckBox.Checked);
+                result = WorkingForm.Execute(comp, demoCheckBox.Checked);
                 if (result != -1)
                 {
                     measStatusLabel.Text = "Successfully captured Data.";
@@ -349,14 +349,14 @@ namespace LTE_Bitstream_Verification
 
                     // Demo mode applies only to instrument measurement, so the checkbox is
                     // disabled for file loading.
-                    debugCheckBox.Enabled = true;
+                    demoCheckBox.Enabled = true;
 
 
                     break;
                 default:
                     measStartButton.Text = "Load";
                     measStartButton.Enabled = true;
-                    debugCheckBox.Enabled = false;
+                    demoCheckBox.Enabled = false;
                     measStatusLabel.Text = "Ready.";
                 break;
             }
@@ -367,9 +367,9 @@ namespace LTE_Bitstream_Verification
 
         }
 
-        private void debugCheckBox_CheckedChanged(object sender, EventArgs e)
+        private void demoCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            comp.demoCheckboxChecked = debugCheckBox.Checked;
+            comp.demoCheckboxChecked = demoCheckBox.Checked;
             IniFiles.saveSettingsToIni(comp);
         }
 

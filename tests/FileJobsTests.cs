@@ -24,7 +24,7 @@ namespace LTE_Bitstream_Verification.Tests
                     Assert.Equal("File", Find<ComboBox>(form, "simTypeComboBox").SelectedItem);
                     Assert.Equal("Load", Find<Button>(form, "simStartButton").Text);
                     Assert.Equal("R&S FSx", Find<ComboBox>(form, "measTypeComboBox").SelectedItem);
-                    Assert.True(Find<CheckBox>(form, "debugCheckBox").Checked);
+                    Assert.True(Find<CheckBox>(form, "demoCheckBox").Checked);
                     Assert.Equal("VISA Connection undefined!", Find<Label>(form, "measStatusLabel").Text);
                     Assert.False(Find<Button>(form, "measStartButton").Enabled);
                 }

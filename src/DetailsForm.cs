@@ -49,7 +49,7 @@ namespace LTE_Bitstream_Verification
             linesPictureBox.Visible = true;
             frontComboBox.Enabled = true;
 
-            // This raises codewordComboBox_SelectedIndexChanged, which loads both bitstream files
+            // This raises antennaComboBox_SelectedIndexChanged, which loads both bitstream files
             // for antenna 1. Data is therefore read here, even while the selector stays hidden.
             antennaComboBox.SelectedIndex = 0;
 
@@ -66,8 +66,8 @@ namespace LTE_Bitstream_Verification
         // Add text to bitmap and repaint
         private void repaintScreen()
         {
-            Font courier = new Font("Arial", 9.75f, FontStyle.Bold);
-            Brush brush = Brushes.Green, brushR = Brushes.Red, brushGray = Brushes.DarkGray, brushBlack = Brushes.Black;
+            Font font = new Font("Arial", 9.75f, FontStyle.Bold);
+            Brush brushGreen = Brushes.Green, brushRed = Brushes.Red, brushGray = Brushes.DarkGray, brushBlack = Brushes.Black;
             ArrayList frontA, backA;
             Graphics g;
             string str, strFront, strBack;
@@ -115,9 +115,9 @@ namespace LTE_Bitstream_Verification
                 default: str = "No Data"; break;
             }
             if (frontComboBox.SelectedIndex == 0)
-                strFront = str;
-            else
                 strBack = str;
+            else
+                strFront = str;
 
             if (measFDD)
                 str = "Measured PDSCH Subframe 1 Allocation 1";
@@ -131,14 +131,14 @@ namespace LTE_Bitstream_Verification
                 default: str = "No Data"; break;
             }
             if (frontComboBox.SelectedIndex == 0)
-                strBack = str;
-            else
                 strFront = str;
+            else
+                strBack = str;
 
-            g.DrawString("Front :", courier, brushBlack, new PointF(8, 8));
-            g.DrawString(strBack, courier, brush, new PointF(50 + 13, 8));
-            g.DrawString("Back :", courier, brushBlack, new PointF(8, 28));
-            g.DrawString(strFront, courier, brushGray, new PointF(50 + 13, 28));
+            g.DrawString("Front :", font, brushBlack, new PointF(8, 8));
+            g.DrawString(strFront, font, brushGreen, new PointF(50 + 13, 8));
+            g.DrawString("Back :", font, brushBlack, new PointF(8, 28));
+            g.DrawString(strBack, font, brushGray, new PointF(50 + 13, 28));
 
             // Draw Line Number
             for (i = 0; i < Math.Max(frontA.Count, backA.Count); i++)
@@ -147,7 +147,7 @@ namespace LTE_Bitstream_Verification
                 // holds 32 characters. It is padded to six digits, so row 3 shows "000060".
                 str = Convert.ToString(i * 32, 16);
                 while (str.Length < 6) str = "0" + str;
-                g.DrawString(str + ":", courier, brushBlack, new PointF(8, 53 + i * 20));
+                g.DrawString(str + ":", font, brushBlack, new PointF(8, 53 + i * 20));
 
                 // Answer Line
                 if (backA.Count > i)
@@ -156,7 +156,7 @@ namespace LTE_Bitstream_Verification
                     // characters overlay it and stay readable.
                     strBack = (string)backA[i];
                     for (j = 0; j < strBack.Length; j++)
-                        g.DrawString(strBack.Substring(j, 1), courier, brushGray, new PointF(50 + 13 + j * 15 + 4, 53 + i * 20 + 4));
+                        g.DrawString(strBack.Substring(j, 1), font, brushGray, new PointF(50 + 13 + j * 15 + 4, 53 + i * 20 + 4));
                 }
                 else
                     strBack = "";
@@ -170,17 +170,17 @@ namespace LTE_Bitstream_Verification
                         // or holds a different character. Otherwise it is green.
                         if (j >= strBack.Length || !strFront.Substring(j, 1).Equals(strBack.Substring(j, 1)))
                         {
-                            g.DrawString(strFront.Substring(j, 1), courier, brushR, new PointF(50 + 13 + j * 15, 53 + i * 20));
+                            g.DrawString(strFront.Substring(j, 1), font, brushRed, new PointF(50 + 13 + j * 15, 53 + i * 20));
                         }
                         else
                         {
-                            g.DrawString(strFront.Substring(j, 1), courier, brush, new PointF(50 + 13 + j * 15, 53 + i * 20));
+                            g.DrawString(strFront.Substring(j, 1), font, brushGreen, new PointF(50 + 13 + j * 15, 53 + i * 20));
                         }
                     }
                 }
             }
             g.Dispose();
-            courier.Dispose();
+            font.Dispose();
         }
 
         /// <summary>
@@ -203,16 +203,16 @@ namespace LTE_Bitstream_Verification
             detailViewPanel.Focus();
         }
 
-        private void codewordComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        private void antennaComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string path1 = "", path2 = "";
+            string simPath = "", measPath = "";
             bool simExist = true, measExist = true;
 
             // Antenna 1 uses the primary data sets. Antenna 2 uses the CW2 data sets, but the
             // codeword count is still taken from the primary ones.
             if (antennaComboBox.SelectedIndex == 0)
             {
-                path1 = comp.SimData.File;
+                simPath = comp.SimData.File;
                 // FDD?
                 simFDD = (comp.SimData.Duplexing == 0);
                 if (comp.SimData.Codewords == 2)
@@ -220,7 +220,7 @@ namespace LTE_Bitstream_Verification
                 else
                     simCW = 0; // 1cw FDD
 
-                path2 = comp.MeasData.File;
+                measPath = comp.MeasData.File;
                 // FDD?
                 measFDD = (comp.MeasData.Duplexing == 0);
                 if (comp.MeasData.Codewords == 2)
@@ -239,7 +239,7 @@ namespace LTE_Bitstream_Verification
                 }
                 else
                 {
-                    path1 = comp.SimDataCW2.File;
+                    simPath = comp.SimDataCW2.File;
                     // FDD?
                     simFDD = (comp.SimDataCW2.Duplexing == 0);
                     if (comp.SimData.Codewords == 2)
@@ -255,7 +255,7 @@ namespace LTE_Bitstream_Verification
                 }
                 else
                 {
-                    path2 = comp.MeasDataCW2.File;
+                    measPath = comp.MeasDataCW2.File;
                     // FDD?
                     measFDD = (comp.MeasDataCW2.Duplexing == 0);
                     if (comp.MeasData.Codewords == 2)
@@ -275,7 +275,7 @@ namespace LTE_Bitstream_Verification
 
                 if (simExist)
                 {
-                    sr = new StreamReader(path1, new UTF8Encoding());
+                    sr = new StreamReader(simPath, new UTF8Encoding());
                     // The file is read in 32-character blocks, one display line each. A short
                     // block ends the loop, and an empty file gives no lines.
                     do
@@ -293,7 +293,7 @@ namespace LTE_Bitstream_Verification
                 measLines.Clear();
                 if (measExist)
                 {
-                    sr = new StreamReader(path2, new UTF8Encoding());
+                    sr = new StreamReader(measPath, new UTF8Encoding());
                     do
                     {
                         ilen = sr.ReadBlock(buffer, 0, 32);
@@ -415,7 +415,7 @@ namespace LTE_Bitstream_Verification
             this.antennaComboBox.Size = new System.Drawing.Size(135, 21);
             this.antennaComboBox.TabIndex = 6;
             this.antennaComboBox.Visible = false;
-            this.antennaComboBox.SelectedIndexChanged += new System.EventHandler(this.codewordComboBox_SelectedIndexChanged);
+            this.antennaComboBox.SelectedIndexChanged += new System.EventHandler(this.antennaComboBox_SelectedIndexChanged);
             //
             // DetailsForm
             //

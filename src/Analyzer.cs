@@ -48,7 +48,6 @@ namespace LTE_Bitstream_Verification
             string retStr;
             uint retCount;
             if (session == 0) throw new IOException("Not connected");
-            retStr = "";
             // The buffer is cut to the retCount characters actually received.
             if (Compare.visa.Read(session, out retStr, 0, out retCount))
             {
@@ -93,9 +92,9 @@ namespace LTE_Bitstream_Verification
             if (ConnectionString == "") return false;
             if (Compare.visa.Open(Compare.defaultRM, ConnectionString, 1000, out session)) {
                 // Enable termination character
-                Compare.visa.SetAttribute(session, 0x3FFF0038, 1);
+                Compare.visa.SetAttribute(session, visactrl.VI_ATTR_TERMCHAR_EN, 1);
                 // Read termination character
-                Compare.visa.GetAttribute(session, 0x3FFF0018, out retVal);
+                Compare.visa.GetAttribute(session, visactrl.VI_ATTR_TERMCHAR, out retVal);
                 // getNextValue and Fetch use this same character to find the end of the returned
                 // data.
                 termChar = (char)retVal;                
@@ -146,7 +145,7 @@ namespace LTE_Bitstream_Verification
         /// <param name="comp">The compare class which is actually used</param>
         /// <returns>true if successful</returns>
         public bool FeedSettings(Compare comp) {
-            string tempStr, tempStr2, tempStr3;   
+            string parameter, subframePrefix, idn;   
             if (session == 0) return false;
             try
             {
@@ -160,26 +159,26 @@ namespace LTE_Bitstream_Verification
                 WaitForOPC();
                 Write("SENSe:FREQuency:CENTer " + comp.genFrequency + " MHz");
                 if (comp.genDuplexing == 0)
-                    tempStr = "FDD";
+                    parameter = "FDD";
                 else
-                    tempStr = "TDD";
-                Write("CONFigure:LTE:DUPLexing " + tempStr);
+                    parameter = "TDD";
+                Write("CONFigure:LTE:DUPLexing " + parameter);
                 // FDD allocates in subframe 1 and TDD in subframe 4. Fetch filters on the same
                 // subframe numbers, so both places must change together.
                 if (comp.genDuplexing == 0)
                 {
-                    tempStr2 = "CONFigure:LTE:DL:SUBFrame1:";
+                    subframePrefix = "CONFigure:LTE:DL:SUBFrame1:";
                 }
                 else
                 {
-                    tempStr2 = "CONFigure:LTE:DL:SUBFrame4:";
+                    subframePrefix = "CONFigure:LTE:DL:SUBFrame4:";
                     Write("CONFigure:LTE:DL:TDD:UDConf 1");
                 }
                 // The model in the *IDN? reply decides which command routes the bitstream result
                 // to the display.
                 Write("*IDN?");
-                tempStr3 = Read();
-                if (tempStr3.Contains("FSW") || tempStr3.Contains("FPS"))
+                idn = Read();
+                if (idn.Contains("FSW") || idn.Contains("FPS"))
                     Write("LAY:REPL:WIND '1',BSTR");
                 else
                     Write("CALCulate2:FEED 'STAT:BSTR'");
@@ -194,7 +193,7 @@ namespace LTE_Bitstream_Verification
                 Write("CONFigure:LTE:DL:SUBFrame4:ALCount 0"); //these are set to zero (0) for SISO
                 // All five allocation counts are zeroed first, so this single allocation in the
                 // chosen subframe must come after them.
-                Write(tempStr2 + "ALCount 1");
+                Write(subframePrefix + "ALCount 1");
                 Write("SENSe:LTE:DL:FORMat:PSCD OFF"); //once again the PSS and SSS exclusion must be set to 0
                 Write("CONFigure:LTE:DL:PSOFfset 2"); //this is actually here to be sure that it is not set falsely
                 Write("CONFigure:LTE:DL:PSOFfset " + comp.genControlRegion); //setting PDCCH        
@@ -206,13 +205,13 @@ namespace LTE_Bitstream_Verification
                     switch (comp.genMimoNumberOfAntennas)
                     {
                         case (2):
-                            tempStr = "TX4";
+                            parameter = "TX4";
                             break;
                         default:
-                            tempStr = "TX2";
+                            parameter = "TX2";
                             break;
                     }
-                    Write("CONFigure:LTE:DL:MIMO:CONF " + tempStr);                    
+                    Write("CONFigure:LTE:DL:MIMO:CONF " + parameter);                    
                     // In sequential mode only antenna 1 is measured, and
                     // mimoSetupForAnotherMeasurement switches antennas later. Otherwise all
                     // antennas are taken on an external trigger.
@@ -227,52 +226,52 @@ namespace LTE_Bitstream_Verification
                     }
                     if (comp.genMimoPrecodingScheme == 1) //TX diversity
                     {
-                        Write(tempStr2 + "ALLoc0:PRECoding:SCHeme TXD");
+                        Write(subframePrefix + "ALLoc0:PRECoding:SCHeme TXD");
                     }
                     else
                     {
-                        Write(tempStr2 + "ALLoc0:PRECoding:SCHeme SPM");
-                        Write(tempStr2 + "ALLoc0:PRECoding:NOLayers " + comp.genMimoNumberOfLayers);
-                        Write(tempStr2 + "ALLoc0:PRECoding:CBINdex " + comp.genMimoCodebookIndex);
+                        Write(subframePrefix + "ALLoc0:PRECoding:SCHeme SPM");
+                        Write(subframePrefix + "ALLoc0:PRECoding:NOLayers " + comp.genMimoNumberOfLayers);
+                        Write(subframePrefix + "ALLoc0:PRECoding:CBINdex " + comp.genMimoCodebookIndex);
                         if (comp.genMimoCDD)
-                            Write(tempStr2 + "ALLoc0:PRECoding:CDD ON");
-                        else Write(tempStr2 + "ALLoc0:PRECoding:CDD OFF");
+                            Write(subframePrefix + "ALLoc0:PRECoding:CDD ON");
+                        else Write(subframePrefix + "ALLoc0:PRECoding:CDD OFF");
                     }
-                    Write(tempStr2 + "ALLoc0:RBCount " + comp.genNumberRessourceBlocks);
+                    Write(subframePrefix + "ALLoc0:RBCount " + comp.genNumberRessourceBlocks);
                     // 1 is QAM16, 2 is QAM64 and anything else is QPSK. The same mapping repeats
                     // below.
                     switch (comp.genModulation)
                     {
                         case (1):
-                            tempStr = "QAM16";
+                            parameter = "QAM16";
                             break;
                         case (2):
-                            tempStr = "QAM64";
+                            parameter = "QAM64";
                             break;
                         default:
-                            tempStr = "QPSK";
+                            parameter = "QPSK";
                             break;
                     }
                     if (comp.Codewords == 2)
                     {
-                        Write(tempStr2 + "ALLoc0:CW1:MODulation " + tempStr);
+                        Write(subframePrefix + "ALLoc0:CW1:MODulation " + parameter);
                         switch (comp.genMimoSecondCodewordModulation)
                         {
                             case (1):
-                                tempStr = "QAM16";
+                                parameter = "QAM16";
                                 break;
                             case (2):
-                                tempStr = "QAM64";
+                                parameter = "QAM64";
                                 break;
                             default:
-                                tempStr = "QPSK";
+                                parameter = "QPSK";
                                 break;
                         }
-                        Write(tempStr2 + "ALLoc0:CW2:MODulation " + tempStr);
+                        Write(subframePrefix + "ALLoc0:CW2:MODulation " + parameter);
                     }
                     else
                     {
-                        Write(tempStr2 + "ALLoc0:MODulation " + tempStr);                        
+                        Write(subframePrefix + "ALLoc0:MODulation " + parameter);                        
                     }
                 }
                 else
@@ -280,17 +279,17 @@ namespace LTE_Bitstream_Verification
                     switch (comp.genModulation)
                     {
                         case (1):
-                            tempStr = "QAM16";
+                            parameter = "QAM16";
                             break;
                         case (2):
-                            tempStr = "QAM64";
+                            parameter = "QAM64";
                             break;
                         default:
-                            tempStr = "QPSK";
+                            parameter = "QPSK";
                             break;
                     }
-                    Write(tempStr2 + "ALLoc0:MODulation " + tempStr);
-                    Write(tempStr2 + "ALLoc0:RBCount " + comp.genNumberRessourceBlocks);
+                    Write(subframePrefix + "ALLoc0:MODulation " + parameter);
+                    Write(subframePrefix + "ALLoc0:RBCount " + comp.genNumberRessourceBlocks);
                 }
             }
             catch (IOException)
@@ -381,7 +380,7 @@ namespace LTE_Bitstream_Verification
             string s;
             int pos;
             string value;
-            int Subframe, ChannelType, Codeword, BitsPerSubframe;
+            int subframe, channelType, codeword, bitsPerSubframe;
             bool end, store;
             StreamWriter sw = null;
             if (session == 0) return -1;
@@ -389,14 +388,13 @@ namespace LTE_Bitstream_Verification
             {
                 Write("TRACe:DATA? TRACE1");
                 // Each block in the reply is five header fields, counted by pos from -5 to -1,
-                // followed by BitsPerSubframe data values at pos 0 and up. pos goes back to -5
+                // followed by bitsPerSubframe data values at pos 0 and up. pos goes back to -5
                 // once all data values are consumed. Example: "1,0,2,7,3,1,0,1" is one block
                 // holding three bits.
                 pos = -5;
-                Subframe = 0; ChannelType = 0; Codeword = -14; BitsPerSubframe = 1;
+                subframe = 0; channelType = 0; codeword = -14; bitsPerSubframe = 1;
                 end = false;
                 store = false;
-                sw = null;
                 s = Read();
                 while (!s.Equals(""))
                 {
@@ -406,17 +404,17 @@ namespace LTE_Bitstream_Verification
                         switch (pos)
                         {
                             case -5:
-                                Subframe = int.Parse(value);
+                                subframe = int.Parse(value);
                                 break;
                             case -4:
-                                Codeword = int.Parse(value);
+                                codeword = int.Parse(value);
                                 break;
                             case -3:
-                                ChannelType = int.Parse(value);
-                                // Only the block of the configured subframe with a zero Codeword
+                                channelType = int.Parse(value);
+                                // Only the block of the configured subframe with a zero codeword
                                 // field is written: subframe 1 for FDD and 4 for TDD, matching
                                 // FeedSettings. Every other block is parsed and dropped.
-                                if ((fdd == true && Subframe == 1 || fdd == false && Subframe == 4) && Codeword == 0)
+                                if ((fdd == true && subframe == 1 || fdd == false && subframe == 4) && codeword == 0)
                                 {
                                     if (cw == 0)
                                     {
@@ -424,15 +422,15 @@ namespace LTE_Bitstream_Verification
                                         // block replaces an earlier one. A missing temp folder
                                         // raises DirectoryNotFoundException, which is an
                                         // IOException, so Fetch returns -1.
-                                        if (ChannelType > 1) sw = new StreamWriter(Compare.path + "\\temp\\m1.dat", false, new UTF8Encoding());
+                                        if (channelType > 1) sw = new StreamWriter(Compare.path + "\\temp\\m1.dat", false, new UTF8Encoding());
                                         else sw = new StreamWriter(Compare.path + "\\temp\\m0.dat", false, new UTF8Encoding()); 
                                         store = true;
                                     }
-                                    // With cw 1 or 2, only the ChannelType equal to cw is stored,
+                                    // With cw 1 or 2, only the channelType equal to cw is stored,
                                     // into m0.dat or m1.dat respectively.
-                                    if (cw == ChannelType && cw > 0)
+                                    if (cw == channelType && cw > 0)
                                     {
-                                        sw = new StreamWriter(Compare.path + "\\temp\\m" + (ChannelType - 1) + ".dat", false, new UTF8Encoding());
+                                        sw = new StreamWriter(Compare.path + "\\temp\\m" + (channelType - 1) + ".dat", false, new UTF8Encoding());
                                         store = true;
                                     }
                                     if (cw == -1)
@@ -445,7 +443,7 @@ namespace LTE_Bitstream_Verification
                             case -2:
                                 break;
                             case -1:
-                                BitsPerSubframe = int.Parse(value);
+                                bitsPerSubframe = int.Parse(value);
                                 break;
                             default:
                                 if (store) { 
@@ -455,7 +453,7 @@ namespace LTE_Bitstream_Verification
                                 break;
                         }
                         pos++;
-                        if (pos == BitsPerSubframe)
+                        if (pos == bitsPerSubframe)
                         {
                             if (store)
                             {

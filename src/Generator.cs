@@ -55,7 +55,6 @@ namespace LTE_Bitstream_Verification
             UInt32 length;
             if (session == 0)
                 throw new IOException("Not connected");
-            text = "";
             if (Compare.visa.Read(session, out text, 0, out length))
             {
                 // The read buffer can hold more than was received; only the first length
@@ -189,7 +188,8 @@ namespace LTE_Bitstream_Verification
         public bool FeedSettings(Compare comp)
         {
             String resp;
-            String suff;
+            String parameter;
+            String subframePrefix;
             if (session == 0)
                 return false;
             try
@@ -220,33 +220,31 @@ namespace LTE_Bitstream_Verification
                 {
                     Write("SOURce2:FREQuency " + comp.genFrequency + " MHz");
                 }
-                // The resp variable is reused here as a scratch string; the *IDN? reply is no
-                // longer needed after the frequency branch.
                 if (comp.genDuplexing == 0)
-                    resp = "FDD";
+                    parameter = "FDD";
                 else
-                    resp = "TDD";
-                Write("BB:EUTRa:DUPLexing " + resp);
+                    parameter = "TDD";
+                Write("BB:EUTRa:DUPLexing " + parameter);
                 // Subframe 1 is configured for FDD and subframe 4 for TDD. Fetch reads the SF1 and
                 // SF4 log files respectively, so these two must stay in step.
                 if (comp.genDuplexing == 0)
                 {
-                    suff = "BB:EUTRa:DL:SUBF1:";
+                    subframePrefix = "BB:EUTRa:DL:SUBF1:";
                 }
                 else
                 {
-                    suff = "BB:EUTRa:DL:SUBF4:";
+                    subframePrefix = "BB:EUTRa:DL:SUBF4:";
                     Write("BB:EUTRa:TDD:UDConf 1");
                 }
                 Write("BB:EUTRa:DL:BW BW20_00");
                 Write("BB:EUTRa:DL:BUR DTX");
                 Write("BB:EUTRa:DL:CONSubframes 4");
-                Write(suff + "ALCount 2");
-                Write(suff + "ENCC:STATe ON");
-                Write(suff + "ALLoc1:CCODing:STATE ON");
-                Write(suff + "ALLoc0:STATe ON");
+                Write(subframePrefix + "ALCount 2");
+                Write(subframePrefix + "ENCC:STATe ON");
+                Write(subframePrefix + "ALLoc1:CCODing:STATE ON");
+                Write(subframePrefix + "ALLoc0:STATe ON");
 
-                Write(suff + "ENCC:PCFich:CREGion " + comp.genControlRegion);
+                Write(subframePrefix + "ENCC:PCFich:CREGion " + comp.genControlRegion);
 
                 // Antenna counts of 0 mean SISO. A count of 1 maps to two transmit antennas and
                 // any higher count maps to four.
@@ -254,10 +252,10 @@ namespace LTE_Bitstream_Verification
                 {
                     switch (comp.genMimoNumberOfAntennas)
                     {
-                        case 1: resp = "TX2"; break;
-                        default: resp = "TX4"; break;
+                        case 1: parameter = "TX2"; break;
+                        default: parameter = "TX4"; break;
                     }
-                    Write("BB:EUTRa:DL:MIMO:CONF " + resp);
+                    Write("BB:EUTRa:DL:MIMO:CONF " + parameter);
                     Write("BB:EUTRa:DL:MIMO:ANTA ANT1");
                     Write("BB:EUTRa:DL:MIMO:ANTB ANT2");
                     // Precoding scheme 1 is transmit diversity with a single codeword. Any other
@@ -265,99 +263,99 @@ namespace LTE_Bitstream_Verification
                     // apply.
                     if (comp.genMimoPrecodingScheme == 1)
                     {
-                        Write(suff + "ALLoc1:PRECoding:SCHeme TXD");
+                        Write(subframePrefix + "ALLoc1:PRECoding:SCHeme TXD");
                     }
                     else
                     {
-                        Write(suff + "ALLoc1:PRECoding:SCHeme SPM");
-                        Write(suff + "ALLoc1:CODWords " + comp.Codewords);
-                        Write(suff + "ALLoc1:PRECoding:NOLayers " + comp.genMimoNumberOfLayers);
-                        Write(suff + "ALLoc1:PRECoding:CBINdex " + comp.genMimoCodebookIndex);
+                        Write(subframePrefix + "ALLoc1:PRECoding:SCHeme SPM");
+                        Write(subframePrefix + "ALLoc1:CODWords " + comp.Codewords);
+                        Write(subframePrefix + "ALLoc1:PRECoding:NOLayers " + comp.genMimoNumberOfLayers);
+                        Write(subframePrefix + "ALLoc1:PRECoding:CBINdex " + comp.genMimoCodebookIndex);
                         if (comp.genMimoCDD)
-                            Write(suff + "ALLoc1:PRECoding:CDD LADelay");
+                            Write(subframePrefix + "ALLoc1:PRECoding:CDD LADelay");
                         else
-                            Write(suff + "ALLoc1:PRECoding:CDD NOCDd");
+                            Write(subframePrefix + "ALLoc1:PRECoding:CDD NOCDd");
                     }
-                    Write(suff + "ALLoc1:RBCount " + comp.genNumberRessourceBlocks);
+                    Write(subframePrefix + "ALLoc1:RBCount " + comp.genNumberRessourceBlocks);
                     switch (comp.genModulation)
                     {
-                        case 1: resp = "QAM16"; break;
-                        case 2: resp = "QAM64"; break;
-                        default: resp = "QPSK"; break;
+                        case 1: parameter = "QAM16"; break;
+                        case 2: parameter = "QAM64"; break;
+                        default: parameter = "QPSK"; break;
                     }
                     // With two codewords, the first codeword uses genModulation and the second
                     // uses genMimoSecondCodewordModulation. Coding parameters and the UE ID are
                     // the same for both.
                     if (comp.Codewords == 2)
                     {
-                        Write(suff + "ALLoc1:CW1:MODulation " + resp);
+                        Write(subframePrefix + "ALLoc1:CW1:MODulation " + parameter);
                         switch (comp.genMimoSecondCodewordModulation)
                         {
-                            case 1: resp = "QAM16"; break;
-                            case 2: resp = "QAM64"; break;
-                            default: resp = "QPSK"; break;
+                            case 1: parameter = "QAM16"; break;
+                            case 2: parameter = "QAM64"; break;
+                            default: parameter = "QPSK"; break;
                         }
                         if (comp.genScrambling)
                         {
-                            Write(suff + "Alloc1:CW1:SCRambling:STATe ON");
-                            Write(suff + "ALLoc1:CW1:SCRambling:UEID " + comp.simUEID);
+                            Write(subframePrefix + "Alloc1:CW1:SCRambling:STATe ON");
+                            Write(subframePrefix + "ALLoc1:CW1:SCRambling:UEID " + comp.simUEID);
                         }
                         else
-                            Write(suff + "Alloc1:CW1:SCRambling:STATe OFF");
-                        Write(suff + "ALLoc1:CW1:CCODing:STATe ON");
-                        Write(suff + "ALLoc1:CW1:CCODing:TBSize " + comp.simTransportBlockSize);
-                        Write(suff + "ALLoc1:CW1:CCODing:RVINdex " + comp.simRedundancyVersionIndex);
-                        Write(suff + "ALLoc1:CW1:CCODing:ISBSize " + comp.simIRSoftBufferSize);
-                        Write(suff + "ALLoc1:CW2:MODulation " + resp);
+                            Write(subframePrefix + "Alloc1:CW1:SCRambling:STATe OFF");
+                        Write(subframePrefix + "ALLoc1:CW1:CCODing:STATe ON");
+                        Write(subframePrefix + "ALLoc1:CW1:CCODing:TBSize " + comp.simTransportBlockSize);
+                        Write(subframePrefix + "ALLoc1:CW1:CCODing:RVINdex " + comp.simRedundancyVersionIndex);
+                        Write(subframePrefix + "ALLoc1:CW1:CCODing:ISBSize " + comp.simIRSoftBufferSize);
+                        Write(subframePrefix + "ALLoc1:CW2:MODulation " + parameter);
                         if (comp.genScrambling)
                         {
-                            Write(suff + "Alloc1:CW2:SCRambling:STATe ON");
-                            Write(suff + "ALLoc1:CW2:SCRambling:UEID " + comp.simUEID);
+                            Write(subframePrefix + "Alloc1:CW2:SCRambling:STATe ON");
+                            Write(subframePrefix + "ALLoc1:CW2:SCRambling:UEID " + comp.simUEID);
                         }
                         else
-                            Write(suff + "Alloc1:CW2:SCRambling:STATe OFF");
-                        Write(suff + "ALLoc1:CW2:CCODing:STATe ON");
-                        Write(suff + "ALLoc1:CW2:CCODing:TBSize " + comp.simTransportBlockSize);
-                        Write(suff + "ALLoc1:CW2:CCODing:RVINdex " + comp.simRedundancyVersionIndex);
-                        Write(suff + "ALLoc1:CW2:CCODing:ISBSize " + comp.simIRSoftBufferSize);
+                            Write(subframePrefix + "Alloc1:CW2:SCRambling:STATe OFF");
+                        Write(subframePrefix + "ALLoc1:CW2:CCODing:STATe ON");
+                        Write(subframePrefix + "ALLoc1:CW2:CCODing:TBSize " + comp.simTransportBlockSize);
+                        Write(subframePrefix + "ALLoc1:CW2:CCODing:RVINdex " + comp.simRedundancyVersionIndex);
+                        Write(subframePrefix + "ALLoc1:CW2:CCODing:ISBSize " + comp.simIRSoftBufferSize);
                     }
                     else
                     {
-                        Write(suff + "ALLoc1:MODulation " + resp);
+                        Write(subframePrefix + "ALLoc1:MODulation " + parameter);
                         if (comp.genScrambling)
                         {
-                            Write(suff + "Alloc1:SCRambling:STATe ON");
-                            Write(suff + "ALLoc1:SCRambling:UEID " + comp.simUEID);
+                            Write(subframePrefix + "Alloc1:SCRambling:STATe ON");
+                            Write(subframePrefix + "ALLoc1:SCRambling:UEID " + comp.simUEID);
                         }
                         else
-                            Write(suff + "Alloc1:SCRambling:STATe OFF");
-                        Write(suff + "ALLoc1:CCODing:STATe ON");
-                        Write(suff + "ALLoc1:CCODing:TBSize " + comp.simTransportBlockSize);
-                        Write(suff + "ALLoc1:CCODing:RVINdex " + comp.simRedundancyVersionIndex);
-                        Write(suff + "ALLoc1:CCODing:ISBSize " + comp.simIRSoftBufferSize);
+                            Write(subframePrefix + "Alloc1:SCRambling:STATe OFF");
+                        Write(subframePrefix + "ALLoc1:CCODing:STATe ON");
+                        Write(subframePrefix + "ALLoc1:CCODing:TBSize " + comp.simTransportBlockSize);
+                        Write(subframePrefix + "ALLoc1:CCODing:RVINdex " + comp.simRedundancyVersionIndex);
+                        Write(subframePrefix + "ALLoc1:CCODing:ISBSize " + comp.simIRSoftBufferSize);
                     }
                 }
                 else
                 {
                     switch (comp.genModulation)
                     {
-                        case 1: resp = "QAM16"; break;
-                        case 2: resp = "QAM64"; break;
-                        default: resp = "QPSK"; break;
+                        case 1: parameter = "QAM16"; break;
+                        case 2: parameter = "QAM64"; break;
+                        default: parameter = "QPSK"; break;
                     }
-                    Write(suff + "ALLoc1:MODulation " + resp);
+                    Write(subframePrefix + "ALLoc1:MODulation " + parameter);
                     if (comp.genScrambling)
                     {
-                        Write(suff + "Alloc1:SCRambling:STATe ON");
-                        Write(suff + "ALLoc1:SCRambling:UEID " + comp.simUEID);
+                        Write(subframePrefix + "Alloc1:SCRambling:STATe ON");
+                        Write(subframePrefix + "ALLoc1:SCRambling:UEID " + comp.simUEID);
                     }
                     else
-                        Write(suff + "Alloc1:SCRambling:STATe OFF");
-                    Write(suff + "ALLoc1:CCODing:STATe ON");
-                    Write(suff + "ALLoc1:CCODing:TBSize " + comp.simTransportBlockSize);
-                    Write(suff + "ALLoc1:CCODing:RVINdex " + comp.simRedundancyVersionIndex);
-                    Write(suff + "ALLoc1:CCODing:ISBSize " + comp.simIRSoftBufferSize);
-                    Write(suff + "ALLoc1:RBCount " + comp.genNumberRessourceBlocks);
+                        Write(subframePrefix + "Alloc1:SCRambling:STATe OFF");
+                    Write(subframePrefix + "ALLoc1:CCODing:STATe ON");
+                    Write(subframePrefix + "ALLoc1:CCODing:TBSize " + comp.simTransportBlockSize);
+                    Write(subframePrefix + "ALLoc1:CCODing:RVINdex " + comp.simRedundancyVersionIndex);
+                    Write(subframePrefix + "ALLoc1:CCODing:ISBSize " + comp.simIRSoftBufferSize);
+                    Write(subframePrefix + "ALLoc1:RBCount " + comp.genNumberRessourceBlocks);
                 }
 
                 // Logging is switched off while its output directory, file prefix and content are
@@ -433,7 +431,6 @@ namespace LTE_Bitstream_Verification
             int headerLength, currentLength, byteCount;
             if (session == 0)
                 return -1;
-            nb = -1;
             try
             {
                 Write("*IDN?");

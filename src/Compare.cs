@@ -174,7 +174,7 @@ namespace LTE_Bitstream_Verification
             if (!Sequential)
             {
 
-                returnValue = analyzer.Fetch(0, genDuplexing == 0 ? true : false);
+                returnValue = analyzer.Fetch(0, genDuplexing == 0);
 
             }
             else
@@ -185,11 +185,11 @@ namespace LTE_Bitstream_Verification
                 if (Codewords == 2)
                 {
                     //Fetch Data
-                    returnValue = analyzer.Fetch(1, genDuplexing == 0 ? true : false);
+                    returnValue = analyzer.Fetch(1, genDuplexing == 0);
                 }
                 else
                 {
-                    returnValue = analyzer.Fetch(0, genDuplexing == 0 ? true : false);
+                    returnValue = analyzer.Fetch(0, genDuplexing == 0);
                 }
 
                 //Ask for reconnection
@@ -198,7 +198,7 @@ namespace LTE_Bitstream_Verification
                     progress.progressLabel.Text = "Measuring...";
                     progress.Refresh();
 
-                    //Change anrtenna connection in new measurement
+                    //Change antenna connection in new measurement
                     if (analyzer.mimoSetupForAnotherMeasurement(2) == false)
                     {
                         return -1;
@@ -216,11 +216,11 @@ namespace LTE_Bitstream_Verification
                     
                     if (Codewords == 2)
                     {
-                        returnValue2 = analyzer.Fetch(2, genDuplexing == 0 ? true : false);
+                        returnValue2 = analyzer.Fetch(2, genDuplexing == 0);
                     }
                     else
                     {
-                        returnValue2 = analyzer.Fetch(-1, genDuplexing == 0 ? true : false);
+                        returnValue2 = analyzer.Fetch(-1, genDuplexing == 0);
                     }
                 }
                 
@@ -244,8 +244,7 @@ namespace LTE_Bitstream_Verification
                 // counts it twice.
                 if (!Sequential && Codewords == 1)
                 {
-                    FileInfo m2CW1 = new FileInfo(path + "\\temp\\m0.dat");
-                    m2CW1.CopyTo(path + "\\temp\\m1.dat",true);
+                    new FileInfo(path + "\\temp\\m0.dat").CopyTo(path + "\\temp\\m1.dat",true);
 
                     returnValue2 = returnValue;
                 }
@@ -313,7 +312,7 @@ namespace LTE_Bitstream_Verification
 
             // Each bool is derived from a setting: true only for exactly one antenna, two
             // codewords, precoding scheme 0, duplexing 0, and the scrambling flag as is.
-            returnValue = generator1.Fetch(genMimoNumberOfAntennas == 1 ? true : false, Codewords == 2 ? true : false, genMimoPrecodingScheme == 0 ? true : false, genDuplexing == 0 ? true : false, genScrambling);
+            returnValue = generator1.Fetch(genMimoNumberOfAntennas == 1, Codewords == 2, genMimoPrecodingScheme == 0, genDuplexing == 0, genScrambling);
             
             if(returnValue == -1)
             {
@@ -329,8 +328,7 @@ namespace LTE_Bitstream_Verification
                 // and the result is doubled to count both copies.
                 if (Codewords == 1)
                 {
-                    FileInfo s2CW1 = new FileInfo(path + "\\temp\\s0.dat");
-                    s2CW1.CopyTo(path + "\\temp\\s1.dat", true);
+                    new FileInfo(path + "\\temp\\s0.dat").CopyTo(path + "\\temp\\s1.dat", true);
 
                     returnValue += returnValue;
                 }
@@ -410,8 +408,8 @@ namespace LTE_Bitstream_Verification
             {
                 long difference;
                 long maxLength;
-                char[] simData = new char[32];
-                char[] measData = new char[32];
+                char[] simBlock = new char[32];
+                char[] measBlock = new char[32];
                 int simByteCount = 0;
                 int measByteCount = 0;
                 
@@ -427,11 +425,11 @@ namespace LTE_Bitstream_Verification
                 // loop ends on the first short block from either file.
                 do
                 {
-                    simByteCount = simFile.ReadBlock(simData, 0, 32);
-                    measByteCount = measFile.ReadBlock(measData, 0, 32);
+                    simByteCount = simFile.ReadBlock(simBlock, 0, 32);
+                    measByteCount = measFile.ReadBlock(measBlock, 0, 32);
                     for (int i = 0; i < Math.Min(simByteCount, measByteCount); i++)
                     {
-                        if (simData[i] != measData[i])
+                        if (simBlock[i] != measBlock[i])
                         {
                             difference++;
                         }
@@ -483,11 +481,11 @@ namespace LTE_Bitstream_Verification
 
                         do
                         {
-                            simByteCount = simFile.ReadBlock(simData, 0, 32);
-                            measByteCount = measFile.ReadBlock(measData, 0, 32);
+                            simByteCount = simFile.ReadBlock(simBlock, 0, 32);
+                            measByteCount = measFile.ReadBlock(measBlock, 0, 32);
                             for (int i = 0; i < Math.Min(simByteCount, measByteCount); i++)
                             {
-                                if (simData[i] != measData[i])
+                                if (simBlock[i] != measBlock[i])
                                 {
                                     difference++;
                                 }
@@ -510,10 +508,10 @@ namespace LTE_Bitstream_Verification
                 if (maxLength == 0)
                     matchPercentage = 0;
                 else
-                    matchPercentage = (double)(maxLength - difference) / (double)maxLength;
+                    matchPercentage = (double)(maxLength - difference) / maxLength;
 
             }
-            catch (IOException ioe)
+            catch (IOException)
             {
                 if (simFile != null) simFile.Close();
                 if (measFile != null) measFile.Close();

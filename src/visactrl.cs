@@ -65,7 +65,7 @@ public class visactrl
 	const ushort VI_HNDLR = 2;                 //Invoke the handler
 	const ushort VI_SUSPEND_HNDLR = 4;         //Suspend handler invocation
 	const ushort VI_ALL_MECH = 0xffff;         //Handle event by all mechanisms.
-	const uint VI_EVENT_IO_COMPLETION = 0x3FFF2009;  //Kiss off    
+	const uint VI_EVENT_IO_COMPLETION = 0x3FFF2009;  // I/O completion    
 	const uint VI_EVENT_TRIG = 0xBFFF200A;          // trigger event
 	const uint VI_EVENT_SERVICE_REQ = 0x3FFF200B;   // service request
 	const uint VI_EVENT_CLEAR = 0x3FFF200D;         // clear 
@@ -163,11 +163,11 @@ public class visactrl
         // the native call never writes past the buffer it was told about.
         if (count == 0)
         { count = 2048; }
-		byte[] str = new byte[count];
-		retval = viRead(session, str, count, out retCount);
+		byte[] bytes = new byte[count];
+		retval = viRead(session, bytes, count, out retCount);
 		// Negative VISA status codes are errors; positive ones such as VI_SUCCESS_TERM_CHAR or
 		// VI_SUCCESS_MAX_CNT still mean data was read, so only the sign is tested.
-		if (unchecked(retval)<0)
+		if (retval < 0)
 		{
 			// On failure buffer is set to empty rather than left null, so callers can use it
 			// without a null check.
@@ -178,7 +178,7 @@ public class visactrl
 		{
 			// Only the first retCount bytes are valid; asking for 2048 and getting 12 back
 			// yields a 12-character string, one character a byte, zero bytes included.
-			buffer = Encoding.GetEncoding(28591).GetString(str, 0, (int)retCount);
+			buffer = Encoding.GetEncoding(28591).GetString(bytes, 0, (int)retCount);
 			return true;
 		}
 	}

@@ -85,15 +85,13 @@ namespace LTE_Bitstream_Verification
 
 
 
-            match = 0;
-            
             // On failure both status labels show the error and Details is disabled, so a stale
             // details view cannot be opened.
             if (comp.compare(out match) == true)
             {
                 
                 // The "%" format multiplies by 100, so a match of 0.987 is shown as "98.7 %".
-                matchStatusLabel.Text = "" + match.ToString("#0.0 %");
+                matchStatusLabel.Text = match.ToString("#0.0 %");
 
                 detailsButton.Enabled = true;
             }

@@ -468,11 +468,7 @@ namespace LTE_Bitstream_Verification
                     if (!(end)) s = s + Read();
                 }
             }
-            catch (IOException) {                
-                if (sw != null) sw.Close();
-                CloseSession();
-                return -1;
-            } catch (FormatException) {                
+            catch (Exception e) when (e is IOException || e is FormatException) {                
                 if (sw != null) sw.Close();
                 CloseSession();
                 return -1;
